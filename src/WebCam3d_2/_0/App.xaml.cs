@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Diagnostics;
 using System.Windows.Browser;   // to Handle errors , e.g. report back to browser
