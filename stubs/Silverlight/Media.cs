@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 
 namespace System.Windows.Media
@@ -124,7 +125,29 @@ namespace System.Windows.Media.Effects
 
     public class PixelShader : DependencyObject
     {
-        public Uri UriSource { get; set; }
+        private Uri _uriSource;
+
+        /// <summary>
+        /// Reads the bytecode from the resource that the pack URI names; Silverlight takes
+        /// ps_2_0 alone.
+        /// </summary>
+        public Uri UriSource
+        {
+            get { return _uriSource; }
+            set
+            {
+                MemoryStream bytecode = new MemoryStream();
+                using (Stream stream = XamlLoader.OpenResource(value))
+                {
+                    stream.CopyTo(bytecode);
+                }
+                if (bytecode.Length < 4 || BitConverter.ToUInt32(bytecode.ToArray(), 0) != 0xFFFF0200)
+                {
+                    throw new InvalidOperationException(value + " is not a ps_2_0 pixel shader.");
+                }
+                _uriSource = value;
+            }
+        }
     }
 
     public class ShaderEffect : Effect
