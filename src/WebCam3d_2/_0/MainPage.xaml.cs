@@ -108,7 +108,7 @@ namespace WebCam3d_2._0
                             || CaptureDeviceConfiguration.RequestDeviceAccess())
                         {
                             // Start runs only if the user grants access; a refusal leaves the
-                            // sources stopped while the button still changes to "Stop".
+                            // sources stopped and the button reading "Capture".
                             _redSource.Start();
                         }
                     }
@@ -137,9 +137,12 @@ namespace WebCam3d_2._0
                         }
                     }
 
-                    // The button text changes even if access was refused, so the next click takes
-                    // the stop path, which is harmless on stopped sources.
-                    btnCapture.Content = "Stop";
+                    // The button reads "Stop" only when the sources were started; after a refusal
+                    // the next click asks for access again.
+                    if (_redSource.State == CaptureState.Started)
+                    {
+                        btnCapture.Content = "Stop";
+                    }
                 }
                 else // Stop button was pressed
                 {
