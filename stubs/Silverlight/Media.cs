@@ -15,9 +15,6 @@ namespace System.Windows.Media
 
     public enum Stretch
     {
-        None,
-        Fill,
-        Uniform,
         UniformToFill
     }
 
