@@ -22,9 +22,17 @@ namespace SilverlightHost
         {
             CaptureDeviceConfiguration.SetCameras(cameras, answerAccess);
             App app = new App();
-            Deployment.Current.Dispatcher.Invoke(app.Start);
-            Deployment.Current.Dispatcher.RunQueued();
+            Run(app.Start);
             return app;
+        }
+
+        /// <summary>
+        /// Runs one input as the plug-in does, then the work that it queued.
+        /// </summary>
+        public static void Run(Action input)
+        {
+            Deployment.Current.Dispatcher.Invoke(input);
+            Deployment.Current.Dispatcher.RunQueued();
         }
 
         public static void Main(string[] args)
@@ -38,8 +46,7 @@ namespace SilverlightHost
                 Action input = Parse(page, line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
                 if (input != null)
                 {
-                    Deployment.Current.Dispatcher.Invoke(input);
-                    Deployment.Current.Dispatcher.RunQueued();
+                    Run(input);
                 }
                 Console.WriteLine("---");
                 Print(page.Content);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Windows;
 using System.Windows.Controls;
 using SilverlightHost;
 using WebCam3d_2._0;
@@ -41,8 +40,7 @@ namespace WebCam3d.Tests
 
         public void Input(Action input)
         {
-            Deployment.Current.Dispatcher.Invoke(input);
-            Deployment.Current.Dispatcher.RunQueued();
+            Program.Run(input);
         }
 
         public void Click(string name)
