@@ -209,7 +209,7 @@ namespace WebCam3d_2._0
                     }
 
                     // Check whether both sources are the same device
-                    if (cbRedWebCamOptions.SelectedItem as VideoCaptureDevice == cbBlueWebCamOptions.SelectedItem as VideoCaptureDevice)
+                    if (cbRedWebCamOptions.SelectedItem == cbBlueWebCamOptions.SelectedItem)
                     {
                         _sourcesAreSame = true;
                         // Only red gets the device; giving the same device to the blue source too
